@@ -211,10 +211,10 @@ public class GameMessage : PluginSingleton<GameMessage> {
         if (n > 10 && n < 20) {
             backForm = form + "_Ru5";
         }
-        if (n1 > 1 && n1 < 5) {
+        else if (n1 > 1 && n1 < 5) {
             backForm = form + "_Ru2";
         }
-        if (n1 == 1) {
+        else if (n1 == 1) {
             backForm = form + "_Ru1";
         }
         return GetLang(backForm);

@@ -477,6 +477,8 @@ public class ThirdPlatformMgr : PluginSingleton<ThirdPlatformMgr>
         FacebookHandle fb=gameObject.AddMissingComponent<FacebookHandle>();
         // The login handle gets the platform as TThirdPlatform, the same object that is returned.
         fb.setThirdPlatForm(result as TThirdPlatform);
+        QuickDelegate quick=gameObject.AddMissingComponent<QuickDelegate>();
+        quick.setThirdPlatForm(result as TThirdPlatform);
 
         return result;
     }

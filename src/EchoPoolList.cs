@@ -1,0 +1,5 @@
+using System.Collections.Generic;
+
+//缓存池类，存放EchoGameObject
+public class EchoPoolList : List<EchoGameObject> {
+}
