@@ -19,9 +19,10 @@ public class BillingTests : IDisposable
 		List<c2g.C0974_NotifyBuyCrystal.data> found = new List<c2g.C0974_NotifyBuyCrystal.data>();
 		foreach (NetworkPacket packet in GameServer.received)
 		{
-			if (packet.protocol == 974 && packet.GetPacketData<c2g.C0974_NotifyBuyCrystal.data>().orderID == _orderId)
+			c2g.C0974_NotifyBuyCrystal.data data = packet.data as c2g.C0974_NotifyBuyCrystal.data;
+			if (packet.protocol == 974 && data.orderID == _orderId)
 			{
-				found.Add(packet.GetPacketData<c2g.C0974_NotifyBuyCrystal.data>());
+				found.Add(data);
 			}
 		}
 		return found;

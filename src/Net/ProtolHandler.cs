@@ -21,11 +21,12 @@ public class ProtolHandler : PluginSingleton<ProtolHandler>
 	/// </summary>
 	public void RegisterHandler(int _protocol, int _subProtocol, PacketHandler _handler, bool _unique)
 	{
+		long key = Key(_protocol, _subProtocol);
 		List<PacketHandler> list;
-		if (!handlers.TryGetValue(Key(_protocol, _subProtocol), out list))
+		if (!handlers.TryGetValue(key, out list))
 		{
 			list = new List<PacketHandler>();
-			handlers.Add(Key(_protocol, _subProtocol), list);
+			handlers.Add(key, list);
 		}
 		if (_unique && list.Contains(_handler))
 		{

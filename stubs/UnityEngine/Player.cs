@@ -46,17 +46,12 @@ namespace UnityEngine
 
 	public static class SystemInfo
 	{
-		// Lowercase hex SHA-1 of /etc/machine-id, or of the machine name when that file is missing.
-		public static string deviceUniqueIdentifier
-		{
-			get
-			{
-				byte[] source = File.Exists("/etc/machine-id")
-					? File.ReadAllBytes("/etc/machine-id")
-					: Encoding.UTF8.GetBytes(Environment.MachineName);
-				return Convert.ToHexStringLower(SHA1.HashData(source));
-			}
-		}
+		// Lowercase hex SHA-1 of /etc/machine-id, or of the machine name when that file is missing;
+		// worked out once, since it cannot change while the program runs.
+		public static readonly string deviceUniqueIdentifier = Convert.ToHexStringLower(SHA1.HashData(
+			File.Exists("/etc/machine-id")
+				? File.ReadAllBytes("/etc/machine-id")
+				: Encoding.UTF8.GetBytes(Environment.MachineName)));
 	}
 
 	public static class PlayerPrefs
