@@ -233,6 +233,7 @@ public class GameMessage : PluginSingleton<GameMessage> {
             Debug.LogError("GetLang can not find id : " + key);
             return key;
         }
+        key = key.Trim();
 
         string msg = RefLanguage.GetLanguage(lang);
         if (null == msg) {

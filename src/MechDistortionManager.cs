@@ -53,4 +53,9 @@ public class MechDistortionManager : MonoBehaviour {
 	private void OnRenderObject() {
 		_renderedFlag = false;
 	}
+
+	private void OnDestroy() {
+		if (_renTex != null)
+			_renTex.Release();
+	}
 }

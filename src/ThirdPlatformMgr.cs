@@ -368,12 +368,14 @@ public class ThirdPlatformMgr : PluginSingleton<ThirdPlatformMgr>
     }
 
     /// <summary>
-    /// Calls type 5 first, then waits InitWeRecTime seconds before running the callback.
+    /// Calls type 5 first, then waits InitWeRecTime seconds and marks WeRec initialised before
+    /// running the callback.
     /// </summary>
     private IEnumerator InitWeRec(Action callBack)
     {
         this.WeRecSDKInterface(5);
         yield return new WaitForSeconds(PluginSingleton<GeneralDefine>.Instance.InitWeRecTime);
+        this.hasInitWeRec = true;
         callBack.Invoke();
         yield break;
     }

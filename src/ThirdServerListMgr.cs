@@ -178,6 +178,7 @@ public class ThirdServerListMgr : PluginSingleton<ThirdServerListMgr>
     private void ConvertAllServerInfo()
     {
         this.crystalServerList.Clear();
+        this.enRecommentLast.Clear();
         ICollection<string> keys = this.thirdServerList.Keys;
         foreach (string current in keys)
         {

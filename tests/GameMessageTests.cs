@@ -101,6 +101,7 @@ public class GameMessageTests : System.IDisposable
 	public void DescriptionsWithNumbers()
 	{
 		Assert.Equal("购买3水晶", GameMessage.GetDesc("BuyCrystal", 3, PluralUnit.Crystal));
+		Assert.Equal("购买3水晶", GameMessage.GetDesc(" BuyCrystal ", 3));
 		Assert.Equal("NoSuchId", GameMessage.GetDesc("NoSuchId", 3));
 
 		message.CurLanguage = Language.ruRU;

@@ -42,6 +42,11 @@ namespace UnityEngine
 			this.width = width;
 			this.height = height;
 		}
+
+		// There is no GPU memory here to free.
+		public void Release()
+		{
+		}
 	}
 
 	public static class Shader
