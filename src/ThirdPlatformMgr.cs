@@ -41,9 +41,9 @@ public class ThirdPlatformMgr : PluginSingleton<ThirdPlatformMgr>
 
     public long userId;
 
-    public event ThirdPlatformMgr.UserLoginCallBack userLoginCallBack;
+    public event UserLoginCallBack userLoginCallBack;
 
-    public event ThirdPlatformMgr.UserLogoutCallBack userLogoutCallBack;
+    public event UserLogoutCallBack userLogoutCallBack;
 
     public string IosIdfa
     {
@@ -95,13 +95,11 @@ public class ThirdPlatformMgr : PluginSingleton<ThirdPlatformMgr>
     /// </summary>
     public int processSDKVersionUpdate()
     {
-        int result = 0;
         if (!this.IsHaveThirdPlatformInterface() && !this.IsThirdPlatform())
         {
-            return result;
+            return 0;
         }
-        result = this.thridPlatform.processSDKVersionUpdate();
-        return result;
+        return this.thridPlatform.processSDKVersionUpdate();
     }
 
     /// <summary>
@@ -198,24 +196,20 @@ public class ThirdPlatformMgr : PluginSingleton<ThirdPlatformMgr>
 
     public int getSDKUserCenterAmount()
     {
-        int result = 0;
         if (!this.IsHaveThirdPlatformInterface() && !this.IsThirdPlatform())
         {
-            return result;
+            return 0;
         }
-        result = this.thridPlatform.getSDKUserCenterAmount();
-        return result;
+        return this.thridPlatform.getSDKUserCenterAmount();
     }
 
     public string getSDKUserCenterCententForIndex(int index)
     {
-        string result = string.Empty;
         if (!this.IsHaveThirdPlatformInterface() && !this.IsThirdPlatform())
         {
-            return result;
+            return string.Empty;
         }
-        result = this.thridPlatform.getSDKUserCenterCententForIndex(index);
-        return result;
+        return this.thridPlatform.getSDKUserCenterCententForIndex(index);
     }
 
     public void processSDKUserCenterForIndex(int index)
@@ -229,13 +223,11 @@ public class ThirdPlatformMgr : PluginSingleton<ThirdPlatformMgr>
 
     public int getIsOpenPlatformScreen(string payMSG)
     {
-        int result = 0;
         if (!this.IsHaveThirdPlatformInterface() && !this.IsThirdPlatform())
         {
-            return result;
+            return 0;
         }
-        result = this.thridPlatform.getIsOpenPlatformScreen(payMSG);
-        return result;
+        return this.thridPlatform.getIsOpenPlatformScreen(payMSG);
     }
 
     public void setPlatformPayOrderID(string orderID)
@@ -269,7 +261,7 @@ public class ThirdPlatformMgr : PluginSingleton<ThirdPlatformMgr>
         {
             return;
         }
-        UpdateRoleData updateRoleData = PluginSingleton<ThirdPlatformMgr>.Instance.createUpdateRoleData(UpdateRoleType.CreateRole, serverID, serverName);
+        PluginSingleton<ThirdPlatformMgr>.Instance.createUpdateRoleData(UpdateRoleType.CreateRole, serverID, serverName);
     }
 
     /// <summary>
@@ -280,7 +272,7 @@ public class ThirdPlatformMgr : PluginSingleton<ThirdPlatformMgr>
     {
         if (!this.IsHaveThirdPlatformInterface() && !this.IsThirdPlatform())
         {
-            global::UnityEngine.Application.Quit();
+            Application.Quit();
             return;
         }
         FacebookHandle.getInstance().logout();
@@ -297,13 +289,11 @@ public class ThirdPlatformMgr : PluginSingleton<ThirdPlatformMgr>
 
     public string getSDKConfig(string content)
     {
-        string result = string.Empty;
         if (!this.IsHaveThirdPlatformInterface() && !this.IsThirdPlatform())
         {
-            return result;
+            return string.Empty;
         }
-        result = this.thridPlatform.getSDKConfig(content);
-        return result;
+        return this.thridPlatform.getSDKConfig(content);
     }
 
     public void pushLocalNotification(string content)
@@ -376,8 +366,7 @@ public class ThirdPlatformMgr : PluginSingleton<ThirdPlatformMgr>
         this.WeRecSDKInterface(5);
         yield return new WaitForSeconds(PluginSingleton<GeneralDefine>.Instance.InitWeRecTime);
         this.hasInitWeRec = true;
-        callBack.Invoke();
-        yield break;
+        callBack();
     }
 
     /// <summary>
@@ -387,22 +376,12 @@ public class ThirdPlatformMgr : PluginSingleton<ThirdPlatformMgr>
     /// </summary>
     public bool IsThirdPlatform()
     {
-        bool result = false;
-        if (this.thirdPlatformAccessType != ThirdPlatformAccessType.Local && this.thirdPlatformAccessType != ThirdPlatformAccessType.RUAppStoreForIOS && this.thirdPlatformAccessType != ThirdPlatformAccessType.RUGoogleForAndroid && this.thirdPlatformAccessType != ThirdPlatformAccessType.RUGoogleBBSForAndroid && this.thirdPlatformAccessType != ThirdPlatformAccessType.CNMJCrystalForIOS && this.thirdPlatformAccessType != ThirdPlatformAccessType.CNMJCrystalForAOS && this.thirdPlatformAccessType != ThirdPlatformAccessType.CNMJCrystalForWinStore && this.thirdPlatformAccessType != ThirdPlatformAccessType.MJPHLForAndorid)
-        {
-            result = true;
-        }
-        return result;
+        return this.thirdPlatformAccessType != ThirdPlatformAccessType.Local && this.thirdPlatformAccessType != ThirdPlatformAccessType.RUAppStoreForIOS && this.thirdPlatformAccessType != ThirdPlatformAccessType.RUGoogleForAndroid && this.thirdPlatformAccessType != ThirdPlatformAccessType.RUGoogleBBSForAndroid && this.thirdPlatformAccessType != ThirdPlatformAccessType.CNMJCrystalForIOS && this.thirdPlatformAccessType != ThirdPlatformAccessType.CNMJCrystalForAOS && this.thirdPlatformAccessType != ThirdPlatformAccessType.CNMJCrystalForWinStore && this.thirdPlatformAccessType != ThirdPlatformAccessType.MJPHLForAndorid;
     }
 
     public bool IsHaveThirdPlatformInterface()
     {
-        bool result = false;
-        if (this.thirdPlatformAccessType == ThirdPlatformAccessType.RUAppStoreForIOS || this.thirdPlatformAccessType == ThirdPlatformAccessType.RUGoogleForAndroid || this.thirdPlatformAccessType == ThirdPlatformAccessType.RUGoogleBBSForAndroid || this.thirdPlatformAccessType == ThirdPlatformAccessType.CNMJCrystalForIOS || this.thirdPlatformAccessType == ThirdPlatformAccessType.CNMJCrystalForAOS || this.thirdPlatformAccessType == ThirdPlatformAccessType.MJPHLForAndorid)
-        {
-            result = true;
-        }
-        return result;
+        return this.thirdPlatformAccessType == ThirdPlatformAccessType.RUAppStoreForIOS || this.thirdPlatformAccessType == ThirdPlatformAccessType.RUGoogleForAndroid || this.thirdPlatformAccessType == ThirdPlatformAccessType.RUGoogleBBSForAndroid || this.thirdPlatformAccessType == ThirdPlatformAccessType.CNMJCrystalForIOS || this.thirdPlatformAccessType == ThirdPlatformAccessType.CNMJCrystalForAOS || this.thirdPlatformAccessType == ThirdPlatformAccessType.MJPHLForAndorid;
     }
 
     public string GetDeviceUniqueIdentifier()
@@ -455,7 +434,7 @@ public class ThirdPlatformMgr : PluginSingleton<ThirdPlatformMgr>
             this.userLogoutCallBack();
         }
         UnityEngine.Debug.LogWarning("SDK_OnLogoutCallBack");
-        WinMsg.SendMsg(WinMsgType.LogoutCallBack, new object[0]);
+        WinMsg.SendMsg(WinMsgType.LogoutCallBack);
     }
 
     public void SetUserCenterCentent(string msg)
@@ -508,15 +487,15 @@ public class ThirdPlatformMgr : PluginSingleton<ThirdPlatformMgr>
     /// </summary>
     public void LoginInfoStatistics(int status)
     {
-        string text = string.Empty;
-        string text2 = string.Empty;
+        string deviceId = string.Empty;
+        string chargeName = string.Empty;
         if (PluginSingleton<ThirdPlatformMgr>.Instance.IsCurrentRegion(ThirdPlatformAccessType.ru_RU_REGION))
         {
-            text = this.GetDeviceUniqueIdentifier();
-            text2 = this.GetCurThirdPlatformChargeName();
+            deviceId = this.GetDeviceUniqueIdentifier();
+            chargeName = this.GetCurThirdPlatformChargeName();
         }
-        this.statisticalInterface("15;" + text + ";" + text2 + ";" + status.ToString());
-        Aries_GameDataStatisticalAnalysis.getInstance().LoginInfo(text, text2, status);
+        this.statisticalInterface("15;" + deviceId + ";" + chargeName + ";" + status.ToString());
+        Aries_GameDataStatisticalAnalysis.getInstance().LoginInfo(deviceId, chargeName, status);
     }
 
     /// <summary>
@@ -525,19 +504,15 @@ public class ThirdPlatformMgr : PluginSingleton<ThirdPlatformMgr>
     /// </summary>
     public void LoginInfoStatistics(int status, string order)
     {
-        string text = string.Empty;
-        string text2 = string.Empty;
-        text = this.GetDeviceUniqueIdentifier();
-        text2 = this.GetCurThirdPlatformChargeName();
-        this.statisticalInterface(order + ";" + text + ";" + text2 + ";" + status.ToString());
-        Aries_GameDataStatisticalAnalysis.getInstance().LoginInfo(text, text2, status);
+        string deviceId = this.GetDeviceUniqueIdentifier();
+        string chargeName = this.GetCurThirdPlatformChargeName();
+        this.statisticalInterface(order + ";" + deviceId + ";" + chargeName + ";" + status.ToString());
+        Aries_GameDataStatisticalAnalysis.getInstance().LoginInfo(deviceId, chargeName, status);
     }
 
     public string GetDeviceName()
     {
-        string result = string.Empty;
-        result = PluginSingleton<ThirdPlatformMgr>.Instance.getSDKConfig("35");
-        return result;
+        return PluginSingleton<ThirdPlatformMgr>.Instance.getSDKConfig("35");
     }
 
     public string getIPv6(string mHost, string mPort)
@@ -552,18 +527,10 @@ public class ThirdPlatformMgr : PluginSingleton<ThirdPlatformMgr>
     public List<string> GetCollectDeviceInfo()
     {
         List<string> list = new List<string>();
-        string item = string.Empty;
-        string item2 = string.Empty;
-        string item3 = string.Empty;
-        string item4 = string.Empty;
-        item = "ANDROID";
-        item2 = PluginSingleton<ThirdPlatformMgr>.Instance.getSDKConfig("12");
-        item3 = PluginSingleton<ThirdPlatformMgr>.Instance.getSDKConfig("57");
-        item4 = PluginSingleton<ThirdPlatformMgr>.Instance.getSDKConfig("59");
-        list.Add(item);
-        list.Add(item2);
-        list.Add(item3);
-        list.Add(item4);
+        list.Add("ANDROID");
+        list.Add(PluginSingleton<ThirdPlatformMgr>.Instance.getSDKConfig("12"));
+        list.Add(PluginSingleton<ThirdPlatformMgr>.Instance.getSDKConfig("57"));
+        list.Add(PluginSingleton<ThirdPlatformMgr>.Instance.getSDKConfig("59"));
         return list;
     }
 
@@ -589,7 +556,7 @@ public class ThirdPlatformMgr : PluginSingleton<ThirdPlatformMgr>
 
     public void UploadRoleInfo(UpdateRoleType type, int serverID, string serverName)
     {
-        UpdateRoleData updateRoleData = PluginSingleton<ThirdPlatformMgr>.Instance.createUpdateRoleData(type, serverID, serverName);
+        PluginSingleton<ThirdPlatformMgr>.Instance.createUpdateRoleData(type, serverID, serverName);
     }
 
     public bool channelHasExitDialog()
