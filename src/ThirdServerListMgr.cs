@@ -7,7 +7,7 @@ using UnityEngine;
 /// </summary>
 public class ThirdServerListMgr : PluginSingleton<ThirdServerListMgr>
 {
-    public Dictionary<string, ThirdServerListMgr.ThirdPlatformServerInfo> thirdServerList = new Dictionary<string, ThirdServerListMgr.ThirdPlatformServerInfo>();
+    public Dictionary<string, ThirdPlatformServerInfo> thirdServerList = new Dictionary<string, ThirdPlatformServerInfo>();
 
     public Dictionary<int, ServerInfo> crystalServerList = new Dictionary<int, ServerInfo>();
 
@@ -46,17 +46,14 @@ public class ThirdServerListMgr : PluginSingleton<ThirdServerListMgr>
     {
         this.thirdServerList.Clear();
         this.serverListFromThirdPlatform = this.serverListFromThirdPlatform.Replace("},", "*");
-        string[] array = this.serverListFromThirdPlatform.Split(new char[]
+        string[] entries = this.serverListFromThirdPlatform.Split('*');
+        for (int i = 0; i < entries.Length; i++)
         {
-            '*'
-        });
-        for (int i = 0; i < array.Length; i++)
-        {
-            array[i] = array[i].Replace("]", string.Empty);
-            array[i] = array[i].Replace("[", string.Empty);
-            array[i] = array[i].Replace("}", string.Empty);
-            array[i] = array[i].Replace("{", string.Empty);
-            ThirdServerListMgr.ThirdPlatformServerInfo serverInfoFromString = this.GetServerInfoFromString(array[i]);
+            entries[i] = entries[i].Replace("]", string.Empty);
+            entries[i] = entries[i].Replace("[", string.Empty);
+            entries[i] = entries[i].Replace("}", string.Empty);
+            entries[i] = entries[i].Replace("{", string.Empty);
+            ThirdPlatformServerInfo serverInfoFromString = this.GetServerInfoFromString(entries[i]);
             // Entries without an id, or whose parse failed, are dropped. A repeated id makes Add
             // throw.
             if (!string.IsNullOrEmpty(serverInfoFromString.server_id))
@@ -69,9 +66,9 @@ public class ThirdServerListMgr : PluginSingleton<ThirdServerListMgr>
     /// <summary>
     /// Fields start as null so that keys missing from the data stay null.
     /// </summary>
-    private ThirdServerListMgr.ThirdPlatformServerInfo GetServerInfoFromString(string data)
+    private ThirdPlatformServerInfo GetServerInfoFromString(string data)
     {
-        ThirdServerListMgr.ThirdPlatformServerInfo result;
+        ThirdPlatformServerInfo result;
         result.server_id = null;
         result.is_recommend = null;
         result.server_port = null;
@@ -88,23 +85,20 @@ public class ThirdServerListMgr : PluginSingleton<ThirdServerListMgr>
         try
         {
             // Fields are split on commas, so a value must not contain a comma.
-            string[] array = data.Split(new char[]
-			{
-				','
-			});
+            string[] fields = data.Split(',');
             Dictionary<string, string> dictionary = new Dictionary<string, string>();
-            for (int i = 0; i < array.Length; i++)
+            for (int i = 0; i < fields.Length; i++)
             {
                 // Splits at the first colon only, so values such as URLs keep their own colons.
-                string[] array2 = array[i].Split(new char[] { ':' }, 2);
-                for (int k = 0; k < array2.Length; k++)
+                string[] keyValue = fields[i].Split(new char[] { ':' }, 2);
+                for (int k = 0; k < keyValue.Length; k++)
                 {
-                    array2[k] = array2[k].Replace("\"", string.Empty);
-                    array2[k] = array2[k].Trim();
+                    keyValue[k] = keyValue[k].Replace("\"", string.Empty);
+                    keyValue[k] = keyValue[k].Trim();
                 }
                 // A field without a colon or with a repeated key throws here. The catch then
                 // clears server_id so the whole entry is dropped.
-                dictionary.Add(array2[0], array2[1]);
+                dictionary.Add(keyValue[0], keyValue[1]);
             }
             if (dictionary.ContainsKey("is_recommend"))
             {
@@ -117,10 +111,7 @@ public class ThirdServerListMgr : PluginSingleton<ThirdServerListMgr>
             if (dictionary.ContainsKey("socket_port"))
             {
                 // Keeps only the first port of a list, so "9001|9002" becomes "9001".
-                result.socket_port = dictionary["socket_port"].Trim().Split(new char[]
-				{
-					'|'
-				})[0].Trim();
+                result.socket_port = dictionary["socket_port"].Trim().Split('|')[0].Trim();
             }
             if (dictionary.ContainsKey("gateway_domain"))
             {
@@ -180,12 +171,11 @@ public class ThirdServerListMgr : PluginSingleton<ThirdServerListMgr>
         this.crystalServerList.Clear();
         this.enRecommentLast.Clear();
         ICollection<string> keys = this.thirdServerList.Keys;
-        foreach (string current in keys)
+        foreach (string serverId in keys)
         {
-            ThirdServerListMgr.ThirdPlatformServerInfo data = default(ThirdServerListMgr.ThirdPlatformServerInfo);
-            this.thirdServerList.TryGetValue(current, out data);
-            ServerInfo serverInfo = new ServerInfo();
-            serverInfo = this.InfoConverter(data);
+            ThirdPlatformServerInfo data;
+            this.thirdServerList.TryGetValue(serverId, out data);
+            ServerInfo serverInfo = this.InfoConverter(data);
             serverInfo.number = string.Empty;
             if (!this.crystalServerList.ContainsKey(serverInfo.id))
             {
@@ -198,7 +188,7 @@ public class ThirdServerListMgr : PluginSingleton<ThirdServerListMgr>
     /// A missing or unparseable server_id gives id 0. Other missing text fields become empty
     /// strings.
     /// </summary>
-    private ServerInfo InfoConverter(ThirdServerListMgr.ThirdPlatformServerInfo data)
+    private ServerInfo InfoConverter(ThirdPlatformServerInfo data)
     {
         ServerInfo serverInfo = new ServerInfo();
         if (string.IsNullOrEmpty(data.server_id))
@@ -207,9 +197,9 @@ public class ThirdServerListMgr : PluginSingleton<ThirdServerListMgr>
         }
         else
         {
-            int num = 0;
-            int.TryParse(data.server_id, out num);
-            serverInfo.id = num;
+            int id = 0;
+            int.TryParse(data.server_id, out id);
+            serverInfo.id = id;
         }
         serverInfo.number = serverInfo.id.ToString() + "服";
         if (string.IsNullOrEmpty(data.name))
@@ -277,9 +267,9 @@ public class ThirdServerListMgr : PluginSingleton<ThirdServerListMgr>
         // the exact value 1 counts.
         if (!string.IsNullOrEmpty(data.is_recommend))
         {
-            int num3 = 0;
-            int.TryParse(data.is_recommend, out num3);
-            if (num3 == 1)
+            int isRecommend = 0;
+            int.TryParse(data.is_recommend, out isRecommend);
+            if (isRecommend == 1)
             {
                 this.enRecommentLast.Insert(0, serverInfo.id);
             }
