@@ -4,16 +4,16 @@ using System.Runtime.CompilerServices;
 public class EchoListCallback {
 	public delegate void CreateNewObject();
 	public bool dynamicAdd; //动态添加
-	private CreateNewObject cu;
+	private CreateNewObject _callback;
 	
    	public event CreateNewObject callback {
 		[MethodImpl(MethodImplOptions.Synchronized)]
 		add {
-			cu += value;
+			_callback += value;
 		}
 		[MethodImpl(MethodImplOptions.Synchronized)]
 		remove {
-			cu -= value;
+			_callback -= value;
 		}
 	}
 	
@@ -21,13 +21,13 @@ public class EchoListCallback {
 	/// Replaces every handler added through the callback event with this single one.
 	/// </summary>
 	public void AddCallback(CreateNewObject icallback) {
-		cu = icallback;
+		_callback = icallback;
 	}
 	
 	/// <summary>
 	/// Throws when no handler is set, since the delegate is then null.
 	/// </summary>
 	public void CallCreateNewObject() {
-		cu();
+		_callback();
 	}
 }

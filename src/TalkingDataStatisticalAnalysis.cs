@@ -65,8 +65,8 @@ public class TalkingDataStatisticalAnalysis: IGameDataStatisticalAnalysis
     /// </summary>
     public void ConfirmLoginSever(long userID, long playerID, int serverID, string serverName)
     {
-        string ThirdId = PluginSingleton<ThirdPlatformMgr>.Instance.GetDeviceUniqueIdentifier();
-        TDGAAccount gaccount = TDGAAccount.SetAccount(ThirdId);
+        string deviceId = PluginSingleton<ThirdPlatformMgr>.Instance.GetDeviceUniqueIdentifier();
+        TDGAAccount gaccount = TDGAAccount.SetAccount(deviceId);
         gaccount.SetAccountName(userID.ToString());
         gaccount.SetGameServer(serverName);
         // Dictionary.Add throws on a duplicate key, so each constant may be added only once per
@@ -87,8 +87,8 @@ public class TalkingDataStatisticalAnalysis: IGameDataStatisticalAnalysis
 
     public void CreateRoleSucess(long userID, int selectServer, string serverName)
     {
-        string ThirdId = PluginSingleton<ThirdPlatformMgr>.Instance.GetDeviceUniqueIdentifier();
-        TDGAAccount gaccount = TDGAAccount.SetAccount(ThirdId);
+        string deviceId = PluginSingleton<ThirdPlatformMgr>.Instance.GetDeviceUniqueIdentifier();
+        TDGAAccount gaccount = TDGAAccount.SetAccount(deviceId);
         gaccount.SetAccountName(userID.ToString());
         gaccount.SetGameServer(serverName);
         Dictionary<string, object> dic = new Dictionary<string, object>();
@@ -114,8 +114,8 @@ public class TalkingDataStatisticalAnalysis: IGameDataStatisticalAnalysis
     /// </summary>
     public void EnterCity(long userID, int selectServer, string serverName, long playerId, string name, int teamLevel, string guideName, int crystal, int vipLv)
     {
-        string ThirdId = PluginSingleton<ThirdPlatformMgr>.Instance.GetDeviceUniqueIdentifier();
-        TDGAAccount gaccount = TDGAAccount.SetAccount(ThirdId);
+        string deviceId = PluginSingleton<ThirdPlatformMgr>.Instance.GetDeviceUniqueIdentifier();
+        TDGAAccount gaccount = TDGAAccount.SetAccount(deviceId);
         gaccount.SetAccountName(userID.ToString());
         gaccount.SetGameServer(serverName);
         gaccount.SetLevel(teamLevel);
@@ -135,8 +135,8 @@ public class TalkingDataStatisticalAnalysis: IGameDataStatisticalAnalysis
 
     public void CreatTeach(long userID, int selectServer, string serverName)
     {
-        string ThirdId = PluginSingleton<ThirdPlatformMgr>.Instance.GetDeviceUniqueIdentifier();
-        TDGAAccount gaccount = TDGAAccount.SetAccount(ThirdId);
+        string deviceId = PluginSingleton<ThirdPlatformMgr>.Instance.GetDeviceUniqueIdentifier();
+        TDGAAccount gaccount = TDGAAccount.SetAccount(deviceId);
         gaccount.SetAccountName(userID.ToString());
         gaccount.SetGameServer(serverName);
         Dictionary<string, object> dic = new Dictionary<string, object>();
@@ -160,8 +160,8 @@ public class TalkingDataStatisticalAnalysis: IGameDataStatisticalAnalysis
 
     public void ProcessUserLevelUp(long userID, int selectServer, string serverName, long id, string name, int lvl)
     {
-        string ThirdId = PluginSingleton<ThirdPlatformMgr>.Instance.GetDeviceUniqueIdentifier();
-        TDGAAccount gaccount = TDGAAccount.SetAccount(ThirdId);
+        string deviceId = PluginSingleton<ThirdPlatformMgr>.Instance.GetDeviceUniqueIdentifier();
+        TDGAAccount gaccount = TDGAAccount.SetAccount(deviceId);
         // Only updates the account level; no custom event is sent for a level-up.
         gaccount.SetLevel(lvl);
     }
@@ -188,12 +188,12 @@ public class TalkingDataStatisticalAnalysis: IGameDataStatisticalAnalysis
         TDGAVirtualCurrency.OnChargeSuccess(orderId);
     }
 
-    private AccountType GetAccountType(string accountType)
+    private AccountType GetAccountType(string channelName)
     {
         AccountType eaccountType = AccountType.ANONYMOUS;
         // A null channel name throws here. Matching is case-insensitive and by substring:
         // "Facebook_TW" gives Facebook, and anything else stays ANONYMOUS.
-        if (accountType.ToLower().Contains("facebook"))
+        if (channelName.ToLower().Contains("facebook"))
         {
             eaccountType = AccountType.Facebook;
         }
