@@ -244,8 +244,7 @@ public class GameMessage : PluginSingleton<GameMessage> {
         {
             // 俄语第一个参数
             if (isColor) {
-                string theColorData = string.Empty;
-                theColorData = string.Format("[ffde00]{0}[-] ", num);
+                string theColorData = string.Format("[ffde00]{0}[-] ", num);
                 return GetLang(key, theColorData + GetRuLang(num, plural.ToString()));
             }
             //俄语多复数形式

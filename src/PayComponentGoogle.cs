@@ -112,8 +112,7 @@ public class PayComponentGoogle : IPayComponent
 
 	protected bool CheckProduct (string productID)
 	{
-		bool isCoreect = (this.skusDic != null && this.skusDic.ContainsKey(productID));
-		return isCoreect;
+		return this.skusDic != null && this.skusDic.ContainsKey(productID);
 	}
 
 

@@ -166,8 +166,7 @@ public class RefCard : RefBase
 	/// </summary>
 	public string GetViewCardSortName()
 	{
-		int maxValue = int.MaxValue;
-		return (maxValue - StarLevel[1]).ToString("D4");
+		return (int.MaxValue - StarLevel[1]).ToString("D4");
 	}
 	
 	/// <summary>
