@@ -132,9 +132,9 @@ public class ThirdPlatformMgr : PluginSingleton<ThirdPlatformMgr>
         {
             return;
         }
-        UnityEngine.Debug.LogWarning("SDK_processSDKLogin");
+        Debug.LogWarning("SDK_processSDKLogin");
         TThirdPlatform tThirdPlatform = this.thridPlatform as TThirdPlatform;
-        UnityEngine.Debug.Log(" tthridPlatform.IsSwitchAcc == " + tThirdPlatform.IsSwitchAcc);
+        Debug.Log(" tthridPlatform.IsSwitchAcc == " + tThirdPlatform.IsSwitchAcc);
         // During an account switch the stored token, user and channel are reused instead of a new
         // login. The flag is cleared first so the next call goes back to a normal login.
         if (tThirdPlatform.IsSwitchAcc)
@@ -154,7 +154,7 @@ public class ThirdPlatformMgr : PluginSingleton<ThirdPlatformMgr>
         {
             return;
         }
-        UnityEngine.Debug.LogWarning("SDK_processSDKReLogin:" + isSwitchAccount);
+        Debug.LogWarning("SDK_processSDKReLogin:" + isSwitchAccount);
         this.thridPlatform.processSDKReLogin(isSwitchAccount);
     }
 
@@ -251,7 +251,7 @@ public class ThirdPlatformMgr : PluginSingleton<ThirdPlatformMgr>
         {
             Session.session.Send(make_C3000_ClientOptStep.Make(PluginSingleton<PlayerInforMgr>.Instance.playerInfo.id + "_04SendSDK---payMsg:" + payMSG));
         }
-        UnityEngine.Debug.LogWarning("SDK_processPlatformPay:" + payMSG);
+        Debug.LogWarning("SDK_processPlatformPay:" + payMSG);
         this.thridPlatform.processPlatformPay(payMSG);
     }
 
@@ -421,7 +421,7 @@ public class ThirdPlatformMgr : PluginSingleton<ThirdPlatformMgr>
         {
             this.userLoginCallBack(_strTokenKey, username, channelID);
         }
-        UnityEngine.Debug.LogWarning("SDK_OnLoginCallBack:" + _strTokenKey);
+        Debug.LogWarning("SDK_OnLoginCallBack:" + _strTokenKey);
     }
 
     /// <summary>
@@ -433,7 +433,7 @@ public class ThirdPlatformMgr : PluginSingleton<ThirdPlatformMgr>
         {
             this.userLogoutCallBack();
         }
-        UnityEngine.Debug.LogWarning("SDK_OnLogoutCallBack");
+        Debug.LogWarning("SDK_OnLogoutCallBack");
         WinMsg.SendMsg(WinMsgType.LogoutCallBack);
     }
 
